@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class Player : MonoBehaviour
+{
+    public void PlayerDeath()
+    {
+        Destroy(gameObject);
+    }
+}
