@@ -15,9 +15,7 @@ public class Spawner : MonoBehaviour
 
     private void Spawn()
     {
-        GameObject spawnObject = Instantiate(objectToSpawn, spawnPoint);
-
-        Rigidbody rb = spawnObject.GetComponent<Rigidbody>();
+        Instantiate(objectToSpawn, spawnPoint);
 
         // Each spawn schedules the next, so spawning repeats every m_spawnTime seconds until this
         // GameObject is deactivated or destroyed.
