@@ -20,13 +20,13 @@ public class Weapon : MonoBehaviour
     private float m_nextFireTime;
     private int m_bulletsRemaining;
 
-    private Animator m_anime;
+    private Animator m_animator;
     private RandomSound m_sound;
 
     void Awake()
     {
         m_bulletsRemaining = magazine;
-        m_anime = GetComponent<Animator>();
+        m_animator = GetComponent<Animator>();
         m_sound = GetComponent<RandomSound>();
     }
 
@@ -52,13 +52,13 @@ public class Weapon : MonoBehaviour
     public void StartShooting()
     {
         m_isShooting = true;
-        m_anime.SetTrigger("startShooting");
+        m_animator.SetTrigger("startShooting");
     }
 
     public void StopShooting()
     {
         m_isShooting = false;
-        m_anime.SetTrigger("endShooting");
+        m_animator.SetTrigger("endShooting");
     }
 
     public void Reload()
